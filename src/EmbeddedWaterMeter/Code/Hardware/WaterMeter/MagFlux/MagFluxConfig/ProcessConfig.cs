@@ -49,6 +49,7 @@ namespace Jaltelio.Common.Hardware.WaterMeter.MagFlux.MagFluxConfig
         public void Update(string file)
         {
             // Update in application data
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MagFlux"));
             File.WriteAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MagFlux", file), JsonConvert.SerializeObject(this));
             // Update in local file
             File.WriteAllText(file, JsonConvert.SerializeObject(this));
