@@ -8,7 +8,7 @@ namespace Jaltelio.Common.Hardware.WaterMeter.MagFlux.MagFluxConfig
 
 		private const int MaxRequestRetries = 6;
 
-		private static int _requestRetries = 2;
+		private static int _requestRetries = DefaultRequestRetries;
 
 		public const int InterRecordSendDelayMs = 5;
 
@@ -28,7 +28,7 @@ namespace Jaltelio.Common.Hardware.WaterMeter.MagFlux.MagFluxConfig
 			}
 			set
 			{
-				_requestRetries = ((value > 6) ? 6 : value);
+				_requestRetries = value > MaxRequestRetries ? MaxRequestRetries : value;
 			}
 		}
 	}
